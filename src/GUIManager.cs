@@ -239,6 +239,8 @@ public class GUIManager : MonoBehaviour
 
 	public void onWeaponsScreen ()
 	{
+		SoundManager.Instance.onButtonClick();
+		GameManager.Instance.mainstate = GameManager.MainStates.WEAPONS;
 	}
 	
 	public void OnPlay ()
@@ -293,6 +295,8 @@ public class GUIManager : MonoBehaviour
 		if (loadingObj.activeSelf) {
 			Time.timeScale = 1;
 		}
+
+		totalCurrency.text = ScoreManager.Instance.totalCoins.ToString ();
 
 		if (Input.GetKeyDown (KeyCode.Q)) {
 			Debug.Break ();

@@ -21,20 +21,24 @@ public class LevelManager : MonoBehaviour
 	public Text killsTxt;
 	public Text timerTxt;
 	public float timerGame;
+	float startTimer;
 
 	void Awake ()
 	{
 		instance = this;
+		startTimer = timerGame;
 	}
 
 	/// <summary>
-	/// Clears counters and rearms the one-shot Check and main-task pop-up for a new attempt.
+	/// Clears counters and rearms the one-shot Check and main-task pop-up for a new attempt; the
+	/// timer gets its starting time back.
 	/// </summary>
 	public void Reset () 
 	{
 		currMainTask = 0;
 		currKills = 0;
 		currheadShots = 0;
+		timerGame = startTimer;
 		check = true;
 		mainDone = true;
 		mainTaskDone.SetActive (false);
@@ -141,6 +145,11 @@ public class LevelManager : MonoBehaviour
 				if (currMainTask >= requiredMainTask) {
 					ShowPopUp (1);
 				}
+			}
+			// The attempt ends when the time runs out: Check fails it unless the main task is done.
+			timerGame -= Time.deltaTime;
+			if (timerGame <= 0) {
+				Check ();
 			}
 		}
 	}
