@@ -302,4 +302,61 @@ public class JobTests
 		Program.Command ("GUIManager.MsgDeactive");
 		Assert.False (Gui.AmmoFail.activeSelf);
 	}
+
+	// The rules the jobs rest on.
+
+	[Fact]
+	public void GameplaySceneOpensOnTheHudAndDeleteAllWipesSavedValues ()
+	{
+		PlayerPrefs.SetInt ("Totalcoins", 5);
+		Program.Build ("myScene");
+		UnityEngine.Object.FindObjectOfType<GameManager> ().isDeleteAll = true;
+		Engine.Frame ();
+		Assert.True (Gui.gameHUDObj.activeSelf);
+		Assert.Equal (0, ScoreManager.Instance.totalCoins);
+	}
+
+	[Fact]
+	public void CheckEndsAnAttemptOnceHoweverOftenItIsQueued ()
+	{
+		Open ("myScene");
+		MeetGoals ("currMainTask 1", "currKills 3");
+		Run ("wait 5", "LevelManager.Check");
+		Assert.Equal (150, ScoreManager.Instance.totalCoins);
+		Assert.Single (Regex.Matches (printed.ToString (), "Application.LoadLevel 1"));
+	}
+
+	[Fact]
+	public void MainTaskPopUpShowsOnceAnAttemptOthersAgainOnceHidden ()
+	{
+		Open ("myScene");
+		Run ("LevelManager.currMainTask 1", "wait 3");
+		Assert.False (Level.mainTaskDone.activeSelf);
+		Run ("LevelManager.ShowPopUp 2", "LevelManager.ShowPopUp 3", "wait 2");
+		Assert.False (Level.headShot.activeSelf);
+		Assert.False (Level.hostageKilled.activeSelf);
+		Run ("LevelManager.ShowPopUp 2", "LevelManager.ShowPopUp 3");
+		Assert.True (Level.headShot.activeSelf);
+		Assert.True (Level.hostageKilled.activeSelf);
+		Run ("GUIManager.StartLevel", "LevelManager.currMainTask 1");
+		Assert.True (Level.mainTaskDone.activeSelf);
+	}
+
+	[Fact]
+	public void OptionsShowTiltOnceSaved ()
+	{
+		PlayerPrefs.SetInt ("Controls", 0);
+		Open ();
+		Program.Command ("GUIManager.OnOptions");
+		Assert.True (Gui.TiltButton.activeSelf);
+		Assert.False (Gui.TouchButton.activeSelf);
+	}
+
+	[Fact]
+	public void TimeStringIsMinutesAndSeconds ()
+	{
+		Open ();
+		Assert.Equal ("00:59", ScoreManager.Instance.GetTimeString (59));
+		Assert.Equal ("01:15", ScoreManager.Instance.GetTimeString (75));
+	}
 }
