@@ -202,19 +202,12 @@ public class JobTests
 		Assert.True (camera.enabled);
 	}
 
-	static void MeetGoals (params string[] goals)
-	{
-		foreach (string goal in goals) {
-			Program.Command ("LevelManager." + goal);
-		}
-	}
-
 	[Fact]
 	public void Job13_LevelCompleteAwardsCoinsByChapterAndUnlocksTheNext ()
 	{
 		Open ("myScene");
 		Program.Command ("MissionsManager.indexChp 2");
-		MeetGoals ("currMainTask 1", "currKills 3", "currheadShots 1");
+		Run ("LevelManager.currMainTask 1", "LevelManager.currKills 3", "LevelManager.currheadShots 1");
 		Program.Command ("wait 2");
 		Assert.True (Gui.levelCompleteObj.activeSelf);
 		Assert.All (Missions.ticks, tick => Assert.True (tick.activeSelf));
@@ -231,7 +224,7 @@ public class JobTests
 	public void Job14_TimeRunsOutOnAFailedAttemptWithItsBonusCoins ()
 	{
 		Open ("myScene");
-		MeetGoals ("currKills 3", "currheadShots 1");
+		Run ("LevelManager.currKills 3", "LevelManager.currheadShots 1");
 		Program.Command ("wait 60");
 		Assert.True (Gui.levelFailedObj.activeSelf);
 		Assert.True (Missions.cross [0].activeSelf);
@@ -256,7 +249,7 @@ public class JobTests
 	public void Job16_NextOpensTheUnlockedChapter ()
 	{
 		Open ("myScene");
-		MeetGoals ("currMainTask 1", "currKills 3");
+		Run ("LevelManager.currMainTask 1", "LevelManager.currKills 3");
 		Run ("wait 2", "GUIManager.OnNext");
 		Assert.Equal (MISSION, State);
 		Assert.Equal (1, Missions.indexChp);
@@ -320,7 +313,7 @@ public class JobTests
 	public void CheckEndsAnAttemptOnceHoweverOftenItIsQueued ()
 	{
 		Open ("myScene");
-		MeetGoals ("currMainTask 1", "currKills 3");
+		Run ("LevelManager.currMainTask 1", "LevelManager.currKills 3");
 		Run ("wait 5", "LevelManager.Check");
 		Assert.Equal (150, ScoreManager.Instance.totalCoins);
 		Assert.Single (Regex.Matches (printed.ToString (), "Application.LoadLevel 1"));
