@@ -181,8 +181,8 @@ public class GUIManager : MonoBehaviour
 
 	public void OnPause ()
 	{
-		// Setting PAUSE makes Update show the pause panel on the next frame; the ad is delayed a
-		// quarter second after the press.
+		// Setting PAUSE makes Update show the pause panel on the next frame; time stops and the ad
+		// is asked for a quarter second after the press.
 		GameManager.Instance.mainstate = GameManager.MainStates.PAUSE;
 		SoundManager.Instance.onButtonClick();
 		Invoke ("pauseTimeScale", 0.25f);
@@ -203,6 +203,7 @@ public class GUIManager : MonoBehaviour
 
 	public void pauseTimeScale ()
 	{
+		Time.timeScale = 0;
 		AdsManager.Instance.ShowUnityAdmobHeyzap ();
 	}
 

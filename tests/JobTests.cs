@@ -196,9 +196,12 @@ public class JobTests
 		Assert.True (Gui.pauseObj.activeSelf);
 		Assert.False (camera.enabled);
 		Assert.DoesNotContain ("AdsManager", printed.ToString ());
-		Run ("wait 0.25", "GUIManager.OnResume");
+		Program.Command ("wait 0.25");
 		Assert.Contains ("AdsManager.ShowUnityAdmobHeyzap", printed.ToString ());
+		Assert.Equal (0, Time.timeScale);
+		Program.Command ("GUIManager.OnResume");
 		Assert.Equal (GAME, State);
+		Assert.Equal (1, Time.timeScale);
 		Assert.True (camera.enabled);
 	}
 
