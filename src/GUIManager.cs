@@ -49,7 +49,7 @@ public class GUIManager : MonoBehaviour
 		Time.timeScale = 1;
 		instance = this;
 		// Keeps the device screen awake for the whole session.
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	void Start ()
