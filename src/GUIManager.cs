@@ -41,7 +41,7 @@ public class GUIManager : MonoBehaviour
 	float panelTime;
 	public Text[] gamePlayTexts;
 	public Text gamePlayBuyAmmo;
-	AS_ActionCamera obj;
+	AS_ActionCamera actionCamera;
 	void Awake ()
 	{
 		// Resets time scale on scene load so a scene entered from a paused state does not stay
@@ -173,8 +173,8 @@ public class GUIManager : MonoBehaviour
 	public void OnResume ()
 	{
 		GameManager.Instance.mainstate = GameManager.MainStates.GAME;
-		if (obj) {
-			obj.enabled = true;
+		if (actionCamera) {
+			actionCamera.enabled = true;
 		}
 		Time.timeScale = 1;
 	}
@@ -188,9 +188,9 @@ public class GUIManager : MonoBehaviour
 		Invoke ("pauseTimeScale", 0.25f);
 		// The camera is looked up at each pause because it may not exist in every scene; OnResume
 		// uses the reference stored here.
-		obj = FindObjectOfType <AS_ActionCamera> ();
-		if (obj) {
-			obj.enabled = false;
+		actionCamera = FindObjectOfType <AS_ActionCamera> ();
+		if (actionCamera) {
+			actionCamera.enabled = false;
 		}
 	}
 
