@@ -54,7 +54,7 @@ public class LevelManager : MonoBehaviour
 	public void Check() {
 		if (check) {
 			check = false;
-			int cCoins = 0;
+			int coinsGained = 0;
 			// The main task decides complete or failed; kills and headshots only add bonus coins
 			// and ticks.
 			if (currMainTask >= requiredMainTask) {
@@ -65,7 +65,7 @@ public class LevelManager : MonoBehaviour
 				
 				// Rewards scale with chapter index: chapter index 2 gives 300 for the main task
 				// and 150 each for kills and headshots, 600 in all.
-				cCoins += 100 * (MissionsManager.Instance.indexChp + 1);
+				coinsGained += 100 * (MissionsManager.Instance.indexChp + 1);
 			} else {
 				MissionsManager.Instance.ticks [0].SetActive (false);
 				MissionsManager.Instance.cross [0].SetActive (true);
@@ -73,7 +73,7 @@ public class LevelManager : MonoBehaviour
 			}
 
 			if (currKills >= requiredKills) {
-				cCoins += 50 * (MissionsManager.Instance.indexChp + 1);
+				coinsGained += 50 * (MissionsManager.Instance.indexChp + 1);
 				MissionsManager.Instance.ticks [1].SetActive (true);
 				MissionsManager.Instance.cross [1].SetActive (false);
 			} else {
@@ -82,7 +82,7 @@ public class LevelManager : MonoBehaviour
 			}
 
 			if (currheadShots >= requiredheadShots) {
-				cCoins += 50 * (MissionsManager.Instance.indexChp + 1);
+				coinsGained += 50 * (MissionsManager.Instance.indexChp + 1);
 				MissionsManager.Instance.ticks [2].SetActive (true);
 				MissionsManager.Instance.cross [2].SetActive (false);
 			} else {
@@ -90,8 +90,8 @@ public class LevelManager : MonoBehaviour
 				MissionsManager.Instance.cross [2].SetActive (true);
 			}
 			// Coins are only added in memory here; OnQuitInGame writes them to PlayerPrefs.
-			ScoreManager.Instance.totalCoins += cCoins;
-			GUIManager.Instance.currencyGainedText.text = "Currency Gained +" + cCoins.ToString ();
+			ScoreManager.Instance.totalCoins += coinsGained;
+			GUIManager.Instance.currencyGainedText.text = "Currency Gained +" + coinsGained.ToString ();
 		}
 	}
 
